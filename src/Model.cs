@@ -399,7 +399,7 @@ namespace dorlatra
             Log_sum info_M_ull = new Log_sum();
             List<Log_sum> info_m_list = new List<Log_sum>();
 
-            info_m_list = Get_统计列表信息("select * from b_goods  where ID=" + id + "");
+            info_m_list = Get_统计列表信息("select * from b_Log_sum  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
                 info_M_ull = info_m_list[0];
