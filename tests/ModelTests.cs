@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using Xunit;
 
@@ -68,6 +69,29 @@ namespace dorlatra.tests
 
             Assert.True(goods.sent_商品删除(id));
             Assert.Empty(goods.Get_商品列表信息("select * from b_goods where ID=" + id));
+        }
+
+        [Fact]
+        public void 会员消费两次()
+        {
+            admin.sent_管理员开通(1, "收银员", "abc", "13700000001");
+            vip.sent_会员开通(1, "V100", "王五", "13700000002", "正常");
+            goods.sent_商品发布("牛奶", 30, "一箱", 5, 1, Form1.GA_user.ID);
+            Assert.True(vip.Sent_会员充值(Form1.GAvip, 100));
+            Form1.GAvip = vip.Get_会员信息(Form1.GAvip.ID.ToString());
+
+            Assert.True(Form1.会员消费());
+            Assert.True(Form1.会员消费());
+            Assert.Equal(40.0, vip.Get_会员信息(Form1.GAvip.ID.ToString()).b_balance);
+            Assert.Equal(3, goods.Get_商品信息(Form1.GAgoods.ID.ToString()).b_stock);
+
+            List<Log_sum> 记录 = Log_sum.Get_统计列表信息("select * from b_Log_sum where b_goods_id=" + Form1.GAgoods.ID);
+            Assert.Equal(2, 记录.Count);
+            Log_sum 一条 = Log_sum.Get_统计信息(记录[1].ID.ToString());
+            Assert.Equal("牛奶", 一条.b_name);
+            Assert.Equal(30.0, 一条.b_Price);
+            Assert.Equal("V100", 一条.b_VIP);
+            Assert.Equal(Form1.GA_user.ID, 一条.b_AdminId);
         }
     }
 }
