@@ -58,16 +58,16 @@ namespace dorlatra
 
         public static admin Get_管理员信息(int id)
         {
-            admin info_M_ull = new admin();
+            admin info_m = new admin();
             List<admin> info_m_list = new List<admin>();
 
             info_m_list = Get_管理员列表信息("select * from b_admin  where ID=" + id +"");
             if (info_m_list.Count > 0)
             {
-                info_M_ull = info_m_list[0];
+                info_m = info_m_list[0];
             }
 
-            return info_M_ull;
+            return info_m;
         }
 
         public static List<admin> Get_管理员列表信息(string sql)
@@ -212,16 +212,16 @@ namespace dorlatra
 
         public static vip Get_会员信息(string id)
         {
-            vip info_M_ull = new vip();
+            vip info_m = new vip();
             List<vip> info_m_list = new List<vip>();
 
             info_m_list = Get_会员列表信息("select * from b_vip  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
-                info_M_ull = info_m_list[0];
+                info_m = info_m_list[0];
             }
 
-            return info_M_ull;
+            return info_m;
         }
 
 
@@ -396,16 +396,16 @@ namespace dorlatra
 
         public static Log_sum Get_统计信息(string id)
         {
-            Log_sum info_M_ull = new Log_sum();
+            Log_sum info_m = new Log_sum();
             List<Log_sum> info_m_list = new List<Log_sum>();
 
             info_m_list = Get_统计列表信息("select * from b_Log_sum  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
-                info_M_ull = info_m_list[0];
+                info_m = info_m_list[0];
             }
 
-            return info_M_ull;
+            return info_m;
         }
 
 
@@ -500,16 +500,16 @@ namespace dorlatra
 
         public static goods Get_商品信息(string id)
         {
-            goods info_M_ull = new goods();
+            goods info_m = new goods();
             List<goods> info_m_list = new List<goods>();
 
             info_m_list = Get_商品列表信息("select * from b_goods  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
-                info_M_ull = info_m_list[0];
+                info_m = info_m_list[0];
             }
 
-            return info_M_ull;
+            return info_m;
         }
 
      
