@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace dorlatra
 {
@@ -59,9 +58,8 @@ namespace dorlatra
         public static admin Get_管理员信息(int id)
         {
             admin info_m = new admin();
-            List<admin> info_m_list = new List<admin>();
+            List<admin> info_m_list = Get_管理员列表信息("select * from b_admin  where ID=" + id +"");
 
-            info_m_list = Get_管理员列表信息("select * from b_admin  where ID=" + id +"");
             if (info_m_list.Count > 0)
             {
                 info_m = info_m_list[0];
@@ -74,8 +72,7 @@ namespace dorlatra
         {
             List<admin> info_m_list = new List<admin>();
 
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = zenretix.数据库.SQL查询(sql);
+            System.Data.DataTable dt = zenretix.数据库.SQL查询(sql);
 
             for (int i_linshi = 0; i_linshi < dt.Rows.Count; i_linshi++)
             {
@@ -213,9 +210,8 @@ namespace dorlatra
         public static vip Get_会员信息(string id)
         {
             vip info_m = new vip();
-            List<vip> info_m_list = new List<vip>();
+            List<vip> info_m_list = Get_会员列表信息("select * from b_vip  where ID=" + id + "");
 
-            info_m_list = Get_会员列表信息("select * from b_vip  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
                 info_m = info_m_list[0];
@@ -229,8 +225,7 @@ namespace dorlatra
         {
             List<vip> info_m_list = new List<vip>();
 
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = zenretix.数据库.SQL查询(sql);
+            System.Data.DataTable dt = zenretix.数据库.SQL查询(sql);
 
             for (int i_linshi = 0; i_linshi < dt.Rows.Count; i_linshi++)
             {
@@ -305,7 +300,7 @@ namespace dorlatra
         public static bool sent_会员修改(int ID, int b_type, string b_number, string b_name, string b_phone, string b_status)
         {
 
-            string sql = "update b_vip set b_type='" + b_type + "', b_number='" + SqlText.Escape(b_number) + "',b_name='" + SqlText.Escape(b_name) + "', b_phone='" + SqlText.Escape(b_phone.ToString()) + "', b_status='" + SqlText.Escape(b_status) + "' where ID=" + ID.ToString();
+            string sql = "update b_vip set b_type='" + b_type + "', b_number='" + SqlText.Escape(b_number) + "',b_name='" + SqlText.Escape(b_name) + "', b_phone='" + SqlText.Escape(b_phone) + "', b_status='" + SqlText.Escape(b_status) + "' where ID=" + ID.ToString();
 
             zenretix.数据库.SQL添加删除修改返ID(sql);
             if (zenretix.数据库.SQL添加删除修改(sql))//添加成功
@@ -397,9 +392,8 @@ namespace dorlatra
         public static Log_sum Get_统计信息(string id)
         {
             Log_sum info_m = new Log_sum();
-            List<Log_sum> info_m_list = new List<Log_sum>();
+            List<Log_sum> info_m_list = Get_统计列表信息("select * from b_Log_sum  where ID=" + id + "");
 
-            info_m_list = Get_统计列表信息("select * from b_Log_sum  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
                 info_m = info_m_list[0];
@@ -413,8 +407,7 @@ namespace dorlatra
         {
             List<Log_sum> info_m_list = new List<Log_sum>();
 
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = zenretix.数据库.SQL查询(sql);
+            System.Data.DataTable dt = zenretix.数据库.SQL查询(sql);
 
             for (int i_linshi = 0; i_linshi < dt.Rows.Count; i_linshi++)
             {
@@ -501,9 +494,8 @@ namespace dorlatra
         public static goods Get_商品信息(string id)
         {
             goods info_m = new goods();
-            List<goods> info_m_list = new List<goods>();
+            List<goods> info_m_list = Get_商品列表信息("select * from b_goods  where ID=" + id + "");
 
-            info_m_list = Get_商品列表信息("select * from b_goods  where ID=" + id + "");
             if (info_m_list.Count > 0)
             {
                 info_m = info_m_list[0];
@@ -517,8 +509,7 @@ namespace dorlatra
         {
             List<goods> info_m_list = new List<goods>();
 
-            System.Data.DataTable dt = new System.Data.DataTable();
-            dt = zenretix.数据库.SQL查询(sql);
+            System.Data.DataTable dt = zenretix.数据库.SQL查询(sql);
 
             for (int i_linshi = 0; i_linshi < dt.Rows.Count; i_linshi++)
             {
